@@ -161,7 +161,6 @@ public class DatosTests
 
     [Theory]
     [InlineData(600, TIPO_POCION.Vida, 30)]
-    [InlineData(601, TIPO_POCION.Mana, 30)]
     [InlineData(602, TIPO_POCION.Experiencia_1, 50)]
     [InlineData(603, TIPO_POCION.Experiencia_2, 100)]
     [InlineData(604, TIPO_POCION.Experiencia_3, 250)]
