@@ -261,7 +261,7 @@ namespace UnityEngine
     public static class Host
     {
         private const float Paso = 0.02f;
-        public static float time { get; private set; }
+        internal static float time { get; private set; }
 
         internal static List<(float cuando, MonoBehaviour script, string metodo)> _invocaciones = new List<(float, MonoBehaviour, string)>();
         internal static List<(float cuando, GameObject objeto)> _destrucciones = new List<(float, GameObject)>();
