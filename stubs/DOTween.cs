@@ -130,7 +130,7 @@ namespace DG.Tweening
             foreach (var (inicio, tween) in _tweens.ToList())
             {
                 tween.Actualizar(ahora - inicio);
-                if (tween._terminado || ahora - inicio >= tween.Duracion) _tweens.Quitar(tween);
+                if (ahora - inicio >= tween.Duracion) _tweens.Quitar(tween);
             }
         }
     }
