@@ -27,11 +27,11 @@ public class Inventario
         int indice = lista.IndexOf(item);
         if (indice < 0)
         {
-            item._SetCantidad(-item._cantidad());
+            item._SetCantidad(0);
             lista.Add(item);
             indice = lista.Count - 1;
         }
-        lista[indice]._SetCantidad(cantidad);
+        lista[indice]._SetCantidad(lista[indice]._cantidad() + cantidad);
     }
 
     //La cantidad baja, nunca por debajo de 0
@@ -40,7 +40,7 @@ public class Inventario
         int indice = lista.IndexOf(item);
         if (indice >= 0)
         {
-            lista[indice]._SetCantidad(-Math.Min(cantidad, lista[indice]._cantidad()));
+            lista[indice]._SetCantidad(Math.Max(0, lista[indice]._cantidad() - cantidad));
         }
     }
 }

@@ -143,8 +143,7 @@ public class Pocion: Item
 
     void Item._SetCantidad(int cantidad)
     {
-        // Adds the argument to the stored count, so a negative value lowers it.
-        _cantidad += cantidad;
+        _cantidad = cantidad;
     }
 
     string Item._descripcion()

@@ -151,8 +151,7 @@ public class Runa: Item
 
     void Item._SetCantidad(int cantidad)
     {
-        // Adds to the inventory count rather than replacing it.
-        _cantidadEnInventario += cantidad;
+        _cantidadEnInventario = cantidad;
     }
 
     string Item._descripcion()

@@ -183,8 +183,7 @@ public class TokenHeroe : Item
 
     void Item._SetCantidad(int cantidad)
     {
-        // Adds to the count rather than replacing it.
-        _cantidad += cantidad;
+        _cantidad = cantidad;
     }
 
     string Item._descripcion()

@@ -139,6 +139,8 @@ public class DatosTests
         datos.AddTokenDeInventarioYCantidad(datos.GettokenDatosGenerales(TIPO_HEROE.Eteria), 4);
         Assert.Equal(5, datos.GetTokensDeInventario(TIPO_HEROE.Eteria));
         Assert.Equal(0, datos.GetTokensDeInventario(TIPO_HEROE.Geris));
+        ((Item)token)._SetCantidad(3);
+        Assert.Equal(3, datos.GetTokensDeInventario(TIPO_HEROE.Eteria));
 
         datos.BorrarTokenDeInventarioPorCantidad(token, 9);
         Assert.Equal(0, datos.GetTokensDeInventario(TIPO_HEROE.Eteria));
