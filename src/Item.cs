@@ -9,7 +9,7 @@ public interface Item
     int _referencia();
     Sprite _imagen();
     int _cantidad();
-    // Adds to the count.
+    // Replaces the count.
     void _SetCantidad(int cantidad);
     string _descripcion();
     string _nombre();
