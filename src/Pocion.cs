@@ -23,13 +23,13 @@ public class Pocion: Item
     [SerializeField]
     public string _nombreSprite = string.Empty;
 
-    [field: NonSerialized]
+    [NonSerialized]
     public float _porcentajeCuracionVida = 0.75f;
-    [field: NonSerialized]
+    [NonSerialized]
     public float _porcentajeCuracionMana = 0.75f;
-    [field: NonSerialized]
+    [NonSerialized]
     public string _descripcion = string.Empty;
-    [field: NonSerialized]
+    [NonSerialized]
     public string _nombre = string.Empty;
     /// <summary>
     /// Experience given by this potion is 50, 100 or 250 for the three experience tiers, and 30 for
