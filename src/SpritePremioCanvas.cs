@@ -13,14 +13,14 @@ public class SpritePremioCanvas : MonoBehaviour
 
     public AudioSource _audioFinal;
 
-    public static void FactoryCrearPanel(GameObject prefab, Sprite sprite, Item item, Transform playerTransformn, GameObject padre)
+    public static void FactoryCrearPanel(GameObject prefab, Sprite sprite, Item item, Transform playerTransform, GameObject padre)
     {
         GameObject go = Instantiate(prefab);
         go.transform.SetParent(padre.transform);
         go.transform.localPosition = Vector3.zero;
         // The prefab needs a SpritePremioCanvas on itself or on a child. Init runs right after
         // Instantiate, after Awake and before Start.
-        go.GetComponentInChildren<SpritePremioCanvas>().Init(sprite, item, playerTransformn, padre.GetComponent<RectTransform>());
+        go.GetComponentInChildren<SpritePremioCanvas>().Init(sprite, item, playerTransform, padre.GetComponent<RectTransform>());
 
     }
 
@@ -36,9 +36,9 @@ public class SpritePremioCanvas : MonoBehaviour
     private Sequence _secuencia;
     private GameObject _objetoDestinoGO;
 
-    private void Init(Sprite sprite, Item item, Transform PlayerPosition, RectTransform transformAseguir)
+    private void Init(Sprite sprite, Item item, Transform playerTransform, RectTransform transformAseguir)
     {
-        _playerTransf = PlayerPosition;
+        _playerTransf = playerTransform;
 
         Vector3 PosicionDestino = Vector3.zero;
         // An explicit sprite picks its target by sprite name, with the two key icons going to
